@@ -144,7 +144,7 @@ public static class Program
 				} else if (c is GUITexture && ((GUITexture)c).enabled) {
 					GUITexture texture = (GUITexture)c;
 					Rect r = texture.GetScreenRect ();
-					shown = string.Format ("[{0}] ({1},{2},{3},{4})", texture.texture ? texture.texture.name : "", r.x, r.y, r.width, r.height);
+					shown = string.Format ("[{0}] ({1:0.#},{2:0.#},{3:0.#},{4:0.#})", texture.texture ? texture.texture.name : "", r.x, r.y, r.width, r.height);
 				}
 				if (shown != null) {
 					output.WriteLine (g.name + ": " + shown.Replace ("\n", "\\n"));

@@ -86,7 +86,7 @@ public class CarControll : MonoBehaviour
 				current_pos_before_wrongway = transform.position;
 				current_rotation_before_wrongway = transform.rotation;
 				// The pose is saved every 3.5 seconds, but only while not going the wrong way. The
-				// reset restores only the rotation.
+				// reset restores both the position and the rotation.
 				InvokeRepeating ("check_current_pos_before_worngway", 0f, 3.5f);
 
 				// 999 means no place has been decided yet.
@@ -309,7 +309,7 @@ public class CarControll : MonoBehaviour
 						ranklist.Add ("Player D", int.Parse (PlayerPrefs.GetString ("Player D", "999")));
 						// This entry is the local racer, listed under the saved name instead of
 						// the key.
-						ranklist.Add ("Pelrovo", int.Parse (PlayerPrefs.GetString ("Pelrovo", "999")));
+						ranklist.Add ("Player E", int.Parse (PlayerPrefs.GetString ("Player E", "999")));
 		
 						// LINQ orderby is stable, so equal times keep the order they were added
 						// in.
@@ -319,7 +319,7 @@ public class CarControll : MonoBehaviour
 		
 						int i = 1;
 						foreach (KeyValuePair<string, int> pair in items) {
-								if (pair.Key.ToString ().Equals ("Pelrovo")) {
+								if (pair.Key.ToString ().Equals ("Player E")) {
 										globalController.myBoatPosition = i;
 					
 										globalController.startRiderJoySorrowAnimation = true;
@@ -498,6 +498,7 @@ public class CarControll : MonoBehaviour
 
 		public void tap_to_reset_clicked ()
 		{
+				transform.position = current_pos_before_wrongway;
 				transform.rotation = current_rotation_before_wrongway;
 		}
 }

@@ -95,12 +95,13 @@ public class CompetitorManager : MonoBehaviour {
 			}		
 		}
 		
-		// Finishing stores the whole seconds of the race under the key Halvard.
+		// Finishing stores the whole seconds of the race under the key Player E, the player's slot
+		// beside Player A to Player D.
 		if(globalController.lapNnum > globalController.maxLap)
 		{
 			globalController.startgame=false;
 			globalController.IsLapCompleted=true;
-			PlayerPrefs.SetString("Halvard", ""+Mathf.FloorToInt(globalController.timer));
+			PlayerPrefs.SetString("Player E", ""+Mathf.FloorToInt(globalController.timer));
 		}
 
 		// NEW ADDED

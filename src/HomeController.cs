@@ -23,7 +23,11 @@ public class HomeController : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Switches scene only after gameBtn was set; nothing shown here sets it.
+		// A press on the game button sets gameBtn; the release then switches scene.
+		if(Input.GetMouseButtonDown(0) && gameSceneBtn.HitTest(Input.mousePosition))
+		{
+			gameBtn=true;
+		}
 		if(Input.GetMouseButtonUp(0))
 		{
 			if(gameBtn==true)

@@ -51,8 +51,8 @@ public class coinPurchaseController : MonoBehaviour
 		private	Vector2	mouseStartPos;						//mouse position initially
 		private	string		productIdStr;						//identification of the purchase product
 		/// <summary>
-		/// While true, every tap branch is blocked. In this class it is only reset in Start and in
-		/// the offline branch.
+		/// While true, every tap branch is blocked. It is reset in Start, in the offline branch and
+		/// once the billing service has answered.
 		/// </summary>
 		private	bool		purchaseClicked;					//boolean var to decide the purchase is confirmed or not
 		private	bool		_isInitialized;
@@ -248,6 +248,18 @@ public class coinPurchaseController : MonoBehaviour
 								{
 										purchaseClicked=true;
 										msgTxt.text="Please Wait..";
+										if (InShopBilling.Buy(productIdStr))
+										{
+												globalController.coinNum+=int.Parse(globalController.coinValueArray[globalController.selectedPack]);
+												totalCoinText.text=globalController.coinNum+"";
+												PlayerPrefs.SetInt ("coins", globalController.coinNum);
+												msgTxt.text=string.Empty;
+										}
+										else
+										{
+												msgTxt.text="Purchase failed.";
+										}
+										purchaseClicked=false;
 								}
 								else
 								{

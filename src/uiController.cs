@@ -733,7 +733,17 @@ public class uiController : MonoBehaviour {
 
 	public void purchaseConfirmPanel_yesBtnClicked()
 	{
-
+		if(InShopBilling.Buy(globalController.productIdArray[coin_counter]))
+		{
+			int coins=int.Parse(PlayerPrefs.GetString("coins","1"))+int.Parse(coin_arr[coin_counter]);
+			PlayerPrefs.SetString("coins",coins+string.Empty);
+			cointxt.text=coins+string.Empty;
+			purchaseConfirmPanel_noBtnClicked();
+		}
+		else
+		{
+			coinPurchaseConfirmtxt.text="Purchase failed.";
+		}
 	}
 
 	public void purchaseConfirmPanel_noBtnClicked()
