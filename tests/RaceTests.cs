@@ -34,7 +34,7 @@ public class RaceTests : Play
 	public void FinishingFirstShowsThePlayerFirstPaysCoinsAndEntersTheStatistics ()
 	{
 		StartRace (4);
-		Run ("wait 2");
+		Run ("wait 1.5");
 		Lap (4);
 		Run ("wait 3");
 		Assert.StartsWith ("1.\\n2.\\n", Shown ("gameover_rank"));
