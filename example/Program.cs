@@ -33,9 +33,9 @@ public static class Program
 			return;
 		}
 		try {
-			Command (words, line.Trim (), output);
+			Command (words, line.TrimStart (), output);
 		} catch (Exception e) {
-			output.WriteLine ("? " + line.Trim () + ": " + e.Message);
+			output.WriteLine ("? " + line.Trim () + ": " + (e.InnerException ?? e).Message);
 		}
 	}
 
@@ -53,7 +53,8 @@ public static class Program
 			Engine.Frame ();
 			break;
 		case "type":
-			GameObject.Find (words [1]).GetComponent<InputField> ().text = line.Split (new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries).ElementAtOrDefault (2) ?? "";
+			string prefix = "type " + words [1] + " ";
+			GameObject.Find (words [1]).GetComponent<InputField> ().text = line.StartsWith (prefix) ? line.Substring (prefix.Length) : "";
 			break;
 		case "tap":
 			Press (Number (words [1]), Number (words [2]), Number (words [1]), Number (words [2]));
