@@ -61,11 +61,6 @@ namespace UnityEngine
 		{
 			return a.x * b.x + a.y * b.y + a.z * b.z;
 		}
-
-		public override string ToString ()
-		{
-			return string.Format ("({0:F1}, {1:F1}, {2:F1})", x, y, z);
-		}
 	}
 
 	public struct Quaternion
