@@ -181,6 +181,18 @@ public class coinPurchaseController : MonoBehaviour
 				clickActive=true;
 		}
 		
+		//---set next button active---
+		private void	enanbleNextBtn	()
+		{
+				IsNextBtnActive=true;
+		}
+		
+		//---set prev button active---
+		private void	enanblePrevBtn	()
+		{
+				IsPrevBtnActive=true;
+		}
+		
 		//---main update of the start scene---
 		void	Update	()
 		{
