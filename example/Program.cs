@@ -82,7 +82,6 @@ public static class Program
 			GameObject other = GameObject.Find (words [1]);
 			boat.transform.LookAt (other.transform);
 			boat.transform.position = other.transform.position;
-			boat.SendMessage ("OnTriggerEnter", other.GetComponent<Collider> ());
 			Engine.Frame ();
 			break;
 		case "collide":

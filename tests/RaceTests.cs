@@ -6,7 +6,7 @@ using Xunit;
 public class RaceTests : Play
 {
 	[Fact]
-	public void CountsDownThenShowsSpeedTimeLapAndPlaceThenRestartsAndGoesHome ()
+	public void CountsDownThenShowsSpeedTimeLapAndPlaceAmongTheComputerBoatsThenRestartsAndGoesHome ()
 	{
 		Run ("click uiController.play", "wait 1.6");
 		Assert.StartsWith ("[count_2]", Shown ("readystate"));
@@ -23,6 +23,8 @@ public class RaceTests : Play
 		Assert.Equal ("5/5", Shown ("gamescene_postxt"));
 		Run (Enumerable.Range (2, 9).Select (k => "trigger RoadCollider" + k).ToArray ());
 		Assert.Equal ("1/5", Shown ("gamescene_postxt"));
+		Run (Enumerable.Range (11, 11).SelectMany (k => new[] { "wait 5", "trigger RoadCollider" + k }).ToArray ());
+		Assert.Equal ("5/5", Shown ("gamescene_postxt"));
 		Run ("click GameController.gameoverRestartBtn");
 		Assert.Equal (3, Application.loadedLevel);
 		Assert.StartsWith ("[count_3]", Shown ("readystate"));
