@@ -26,7 +26,7 @@ public class Carcontroller : MonoBehaviour
 
 	void FixedUpdate()
 	{
-		if(globalController.startboat==true)
+		if(globalController.startgame==true)
 		{
 			if(Input.GetAxis("Vertical") != 0)
 			{

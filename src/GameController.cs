@@ -319,6 +319,7 @@ public class GameController : MonoBehaviour {
 	{
 		if(pauseFlag == true)
 		{
+			CancelInvoke("stoptimeScale");
 			Time.timeScale=1f;
 			btnClicked=true;
 			pauseFlag=false;

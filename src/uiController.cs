@@ -156,7 +156,6 @@ public class uiController : MonoBehaviour {
 		// Must run after the arrays above are filled, because it reads element 0 of the distance,
 		// speed, name, power and price arrays.
 		resetPanels();
-		PlayerPrefs.SetString("myname", "YOU");		
 		string namestr=PlayerPrefs.GetString("myname", string.Empty);
 		Debug.Log("my name   ====>"+namestr);
 		if(namestr.Trim().Length<=0)

@@ -146,11 +146,14 @@ public class HomeScreenTests : Play
 	}
 
 	[Fact]
-	public void NamePanelRefusesAnEmptyNameAndSavesItTrimmed ()
+	public void NamePanelOpensWithoutANameRefusesAnEmptyOneAndKeepsItTrimmed ()
 	{
-		Run ("click uiController.openSaveNamePanel", "type savenamepanel_nametxtfield   ", "click uiController.savenamepanel_savebtnClick");
+		Assert.NotNull (Shown ("savenamePanel"));
+		Run ("type savenamepanel_nametxtfield   ", "click uiController.savenamepanel_savebtnClick");
 		Assert.Equal ("Player name can not be empty", Shown ("savenamepanel_txtmsg"));
 		Run ("type savenamepanel_nametxtfield  Ann ", "click uiController.savenamepanel_savebtnClick");
+		Assert.Null (Shown ("savenamePanel"));
+		Run ("load 0");
 		Assert.Equal ("Ann", PlayerPrefs.GetString ("myname", ""));
 		Assert.Null (Shown ("savenamePanel"));
 	}
@@ -165,7 +168,7 @@ public class HomeScreenTests : Play
 		Run ("click uiController.statisticBtn_Clicked", "wait 2");
 		Assert.Equal ("", Shown ("ranktxtname1"));
 		Run ("wait 6");
-		Assert.Equal (new[] { "Player B", "Player C", "YOU", "Player A", "Player D" }, new[] { 1, 2, 3, 4, 5 }.Select (i => Shown ("ranktxtname" + i)));
+		Assert.Equal (new[] { "Player B", "Player C", "you", "Player A", "Player D" }, new[] { 1, 2, 3, 4, 5 }.Select (i => Shown ("ranktxtname" + i)));
 		Assert.Equal ("25 Sec", Shown ("ranktxtsec3"));
 
 		Run ("click uiController.statisticBackBtn_Clicked", "click uiController.statisticBtn_Clicked", "wait 2.5", "click uiController.statisticBackBtn_Clicked");

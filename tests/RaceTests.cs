@@ -40,12 +40,12 @@ public class RaceTests : Play
 		Lap (4);
 		Run ("wait 3");
 		Assert.StartsWith ("1.\\n2.\\n", Shown ("gameover_rank"));
-		Assert.StartsWith ("YOU\\nPlayer ", Shown ("gameover_playername"));
+		Assert.StartsWith ("you\\nPlayer ", Shown ("gameover_playername"));
 		Assert.StartsWith ("2 Sec\\n", Shown ("gameover_time"));
 		Assert.Equal ("You earned 100 coins", Shown ("rewardtxt"));
 		Assert.Equal ("$200", Shown ("coinTxt"));
 		Run ("click GameController.gameoverHomeBtn", "click uiController.statisticBtn_Clicked", "wait 6");
-		Assert.Equal ("YOU", Shown ("ranktxtname1"));
+		Assert.Equal ("you", Shown ("ranktxtname1"));
 		Assert.Equal ("2 Sec", Shown ("ranktxtsec1"));
 	}
 
@@ -104,6 +104,8 @@ public class RaceTests : Play
 		Run ("click GameController.pauseMenuResumeBtn");
 		Assert.Equal (1, Time.timeScale);
 		Assert.Null (Shown ("PauseAlertBox"));
+		Run ("click GameController.gamescene_pausebtnClick", "click GameController.pauseMenuResumeBtn", "wait 0.6");
+		Assert.Equal (1, Time.timeScale);
 		Run ("click GameController.breakbtn_pressed", "wait 0.1");
 		Assert.Equal (-80, Find<CarControll> ().wheelRL.motorTorque);
 		Run ("click GameController.breakbtn_release", "wait 0.1");
